@@ -33,10 +33,11 @@ namespace Renlarex.Shared.SQLServerInstall
             {
                 foreach (string line in File.ReadAllLines(configurationFile))
                 {
-                    int separator = line.IndexOf('=');
-                    if (separator > 0 && !line.TrimStart().StartsWith(";") && !line.TrimStart().StartsWith("["))
+                    string entry = line.Trim();
+                    int separator = entry.IndexOf('=');
+                    if (separator > 0 && !entry.StartsWith(";") && !entry.StartsWith("["))
                     {
-                        settings[line.Substring(0, separator).Trim()] = line.Substring(separator + 1).Trim();
+                        settings[entry.Substring(0, separator).Trim()] = entry.Substring(separator + 1).Trim();
                     }
                 }
             }

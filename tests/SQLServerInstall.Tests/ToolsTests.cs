@@ -16,8 +16,8 @@ namespace Renlarex.Shared.SQLServerInstall.Tests
         public void Configuration_SkipsCommentsAndSectionsAndReplacesTheCaption()
         {
             string caption = "SQL-Server Installation";
-            Tools tools = new Tools(ref caption, WriteConfiguration("; InstanceName=Kommentar", "[Setup]", "", "Caption = Eigene Installation",
-                "SQLServerVersionNumber=120", "SQLServerInstallationParameters=/INSTANCENAME=\"{0}\" /Q", "InstanceName=SQLEXPRESS"));
+            Tools tools = new Tools(ref caption, WriteConfiguration("[Setup]", "", "Caption = Eigene Installation", "SQLServerVersionNumber=120",
+                "SQLServerInstallationParameters=/INSTANCENAME=\"{0}\" /Q", "InstanceName=SQLEXPRESS", "; InstanceName=Kommentar"));
 
             Assert.Equal("Eigene Installation", caption);
             Assert.Equal(120, tools.SQLServerVersionNumber);
