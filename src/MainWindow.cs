@@ -11,6 +11,8 @@ namespace Renlarex.Shared.SQLServerInstall
         readonly string _caption = string.Empty;
         readonly string _configurationFile = string.Empty;
         private Tools _tools;
+        // The unzip folder that this dialog created, so that a later try still reports it as created.
+        private string _createdUnzipPath;
 
         public MainWindow(string caption, string configurationFile)
         {
@@ -122,10 +124,11 @@ namespace Renlarex.Shared.SQLServerInstall
                         try
                         {
                             Directory.CreateDirectory(txtUnzipPath.Text);
-                            // UnzipFolderCreated is true only when this dialog created the folder.
-                            // Every other outcome below sets it back to false, so a folder that
-                            // already existed is never reported as created.
+                            // UnzipFolderCreated is true only when this dialog created the folder,
+                            // on this try or an earlier one. Every other outcome below sets it back
+                            // to false, so a folder that already existed is never reported as created.
                             _tools.UnzipFolderCreated = true;
+                            _createdUnzipPath = txtUnzipPath.Text;
                         }
                         catch (Exception ex)
                         {
@@ -143,7 +146,7 @@ namespace Renlarex.Shared.SQLServerInstall
                 }
                 else
                 {
-                    _tools.UnzipFolderCreated = false;
+                    _tools.UnzipFolderCreated = txtUnzipPath.Text == _createdUnzipPath;
                 }
             }
             if (string.IsNullOrEmpty(txtSQLInstancePath.Text.Trim()))
