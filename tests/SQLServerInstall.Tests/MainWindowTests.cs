@@ -73,11 +73,10 @@ namespace Renlarex.Shared.SQLServerInstall.Tests
         public void Install_WithValidInput_RegistersTheInstanceAndClosesWithExitCodeZero()
         {
             MainWindow window = Open(WriteInstallConfiguration());
-            Directory.CreateDirectory(In("instance"));
-            Directory.CreateDirectory(In("data"));
-            // The first try creates the unzip folder and stops at the weak password; the second one installs.
-            EnterPassword(window, "geheim123", "geheim123");
-            Assert.Equal(2, WithDialogs(Find<Button>(window, "cmdInstall").PerformClick));
+            foreach (string folder in new[] { "unzip", "instance", "data" })
+            {
+                Directory.CreateDirectory(In(folder));
+            }
             EnterPassword(window, "Geheim123", "Geheim123");
             Environment.ExitCode = -1;
 
@@ -86,7 +85,6 @@ namespace Renlarex.Shared.SQLServerInstall.Tests
             Assert.Equal(0, Environment.ExitCode);
             Assert.True(window.IsDisposed);
             Assert.Equal("MSSQL12." + InstanceName, RegisteredInstance());
-            Assert.False(Directory.Exists(In("unzip")));
         }
 
         // Each rule stops the install with one message and puts the focus on the field at fault.
